@@ -1,0 +1,40 @@
+using System.Collections;
+using UnityEngine;
+
+public class IsGround: MonoBehaviour
+{
+    public static bool isGround;
+    public Animator anim;
+
+
+    void Update()
+    {
+        print(isGround);
+
+    }
+
+    public void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag == "Ground")
+        {
+            isGround = true;
+            StartCoroutine(wait());
+        }
+        
+    }
+
+    public void OnTriggerExit2D(Collider2D collision)
+    {
+        if (collision.tag == "Ground")
+        {
+            isGround = false;
+        }
+    }
+
+    private IEnumerator wait()
+    {
+        anim.SetBool("Grounded", true);
+        yield return new WaitForSeconds(0.010f);
+        anim.SetBool("Grounded", false);
+    }
+}
