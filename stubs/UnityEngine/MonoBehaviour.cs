@@ -1,0 +1,86 @@
+// Stand-in for the Unity engine: scripts, coroutines and the player loop that sends their messages frame by frame.
+using System.Collections;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool started;
+        public void StartCoroutine(IEnumerator routine) => PlayerLoop.Run(routine);
+        public static void print(object message) => Console.WriteLine(message);
+    }
+
+    public class WaitForSeconds
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+
+    public static class PlayerLoop//the host calls NewScene, builds its objects, then Step once a frame
+    {
+        internal static readonly List<GameObject> scene = new List<GameObject>();
+        private static readonly List<(IEnumerator routine, float resumeAt)> routines = new List<(IEnumerator, float)>();
+        private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+
+        public static void NewScene()
+        {
+            scene.Clear();
+            routines.Clear();
+            touching.Clear();
+            Time.time = 0;
+            Input.SetKeys();
+            Input.NextFrame();
+        }
+
+        public static void Step(float deltaTime)
+        {
+            Time.deltaTime = Time.fixedDeltaTime = deltaTime;
+            Time.time += deltaTime;
+            foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
+            {
+                script.started = true;
+                Send(script, "Start");
+            }
+            foreach (MonoBehaviour script in Scripts()) Send(script, "FixedUpdate");
+            Triggers();
+            foreach (MonoBehaviour script in Scripts()) Send(script, "Update");
+            var due = routines.FindAll(r => r.resumeAt <= Time.time);
+            routines.RemoveAll(due.Contains);
+            due.ForEach(r => Run(r.routine));
+            Input.NextFrame();
+        }
+
+        public static void Send(Component target, string message, params object[] args)//by name, private methods too
+        {
+            target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, args);
+        }
+
+        internal static void Run(IEnumerator routine)//runs up to the next yield
+        {
+            if (routine.MoveNext()) routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+        }
+
+        private static List<MonoBehaviour> Scripts() =>//the enabled ones
+            scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
+
+        private static void Triggers()//enter and exit messages to both sides of each pair where one is a trigger
+        {
+            var colliders = scene.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
+                    if ((colliders[i].isTrigger || colliders[j].isTrigger) && colliders[i].Overlaps(colliders[j]))
+                        now.Add((colliders[i], colliders[j]));
+            foreach (var (a, b) in now.Except(touching)) Pair(a, b, "OnTriggerEnter2D");
+            foreach (var (a, b) in touching.Except(now)) Pair(a, b, "OnTriggerExit2D");
+            touching = now;
+        }
+
+        private static void Pair(Collider2D a, Collider2D b, string message)
+        {
+            foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, message, b);
+            foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, message, a);
+        }
+    }
+}
