@@ -23,7 +23,8 @@ public class GameTests
         Assert.Equal(2.5, scene.player.transform.position.x, 0.001);
         Assert.Equal(-2, scene.player.transform.localScale.x);
         Assert.Equal(2, scene.playerAnimator.GetInteger("AnimState"));
-        Frames(1, KeyCode.A);
+        Frames(6, KeyCode.A);
+        Assert.Equal(2, scene.player.transform.position.x, 0.001);
         Assert.Equal(2, scene.player.transform.localScale.x);
         Frames(1, KeyCode.A, KeyCode.D);
         Assert.Equal(0, scene.playerAnimator.GetInteger("AnimState"));
