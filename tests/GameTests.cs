@@ -122,6 +122,7 @@ public class GameTests
         Assert.Equal(0, scene.enemy.animator.GetInteger("Movement"));
         Assert.Equal(8, scene.enemy.transform.position.x);
         scene.enemy.transform.position = new Vector3(5, 0);
+        scene.enemy.transform.localScale = new Vector3(-2, 2, 1);//facing away
         Frames(30);
         Assert.Equal(2, scene.enemy.animator.GetInteger("Movement"));
         Assert.Equal(4, scene.enemy.transform.position.x, 0.001);
@@ -167,6 +168,11 @@ public class GameTests
     {
         Frames(1);
         Assert.True(scene.groundSensor.State());
+        scene.ground.transform.position = new Vector3(0, -10);
+        Frames(1);
+        Assert.False(scene.groundSensor.State());
+        scene.ground.transform.position = new Vector3(0, -1);
+        Frames(1);
         scene.groundSensor.Disable(0.1f);
         Frames(5);
         Assert.False(scene.groundSensor.State());
