@@ -9,7 +9,7 @@ for (int frame = 1; (line = Console.ReadLine()) != null; frame++)
 {
     scene.Step(line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(Enum.Parse<KeyCode>).ToArray());
     Console.WriteLine($"frame {frame}: player x {scene.player.transform.position.x:F2} health {scene.player.currentHealth}"
-        + $" AnimState {scene.playerAnimator.GetInteger("AnimState")} grounded {IsGround.isGround}"
+        + $" jump velocity {scene.player.GetComponent<Rigidbody2D>()?.velocity.y ?? 0} AnimState {scene.playerAnimator.GetInteger("AnimState")} grounded {IsGround.isGround}"
         + $" | bandit x {scene.enemy.transform.position.x:F2} Movement {scene.enemy.animator.GetInteger("Movement")}"
         + $" dead {scene.enemy.animator.GetBool("IsDead")} | camera x {scene.cam.transform.position.x:F2}");
 }
