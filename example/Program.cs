@@ -9,7 +9,8 @@ for (int frame = 1; (line = Console.ReadLine()) != null; frame++)
 {
     scene.Step(line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(Enum.Parse<KeyCode>).ToArray());
     Console.WriteLine($"frame {frame}: player x {scene.player.transform.position.x:F2} health {scene.player.currentHealth}"
-        + $" jump velocity {scene.player.GetComponent<Rigidbody2D>()?.velocity.y ?? 0} AnimState {scene.playerAnimator.GetInteger("AnimState")} grounded {IsGround.isGround}"
+        + $" jump velocity {scene.player.GetComponent<Rigidbody2D>()?.velocity.y ?? 0}"
+        + $" AnimState {scene.playerAnimator.GetInteger("AnimState")} grounded {IsGround.isGround}"
         + $" | bandit x {scene.enemy.transform.position.x:F2} Movement {scene.enemy.animator.GetInteger("Movement")}"
         + $" dead {scene.enemy.animator.GetBool("IsDead")} | camera x {scene.cam.transform.position.x:F2}");
 }
@@ -38,8 +39,9 @@ public class Scene//the objects and inspector wiring of the game's one scene
         body.AddComponent<Rigidbody2D>();
         body.AddComponent<BoxCollider2D>();
         GameObject feet = Child(body, new Vector3(0, -0.3f));//just below the player's box
-        feet.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.1f);
-        feet.GetComponent<BoxCollider2D>().isTrigger = true;
+        var sensorBox = feet.AddComponent<BoxCollider2D>();
+        sensorBox.size = new Vector2(0.5f, 0.1f);
+        sensorBox.isTrigger = true;
         feet.AddComponent<IsGround>().anim = playerAnimator;
         groundSensor = feet.AddComponent<Sensor_Bandit>();
         player.attackPoint = Child(body, new Vector3(-0.5f, 0)).transform;//in front of the player
