@@ -43,6 +43,7 @@ public class Enemy : MonoBehaviour
     {
         animator.SetBool("IsDead", true);//Запуск анимации умирания
         this.enabled = false;//Отключает возможность делать какие либо действия
+        StopAllCoroutines();//Начатая атака тоже не отнимает жизнь игрока
         Destroy(GetComponent<Rigidbody2D>());//Отключает твёрдое тело, для очистки производительности
         GetComponent<Collider2D>().enabled = false;//Отключает конструктор твёрдого тела
     }

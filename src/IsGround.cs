@@ -5,6 +5,7 @@ public class IsGround: MonoBehaviour
 {
     public static bool isGround;
     public Animator anim;
+    private int groundCount;//Сколько коллайдеров земли касается
 
 
     void Update()
@@ -17,6 +18,7 @@ public class IsGround: MonoBehaviour
     {
         if (collision.tag == "Ground")
         {
+            groundCount++;
             isGround = true;
             StartCoroutine(wait());
         }
@@ -27,7 +29,7 @@ public class IsGround: MonoBehaviour
     {
         if (collision.tag == "Ground")
         {
-            isGround = false;
+            isGround = --groundCount > 0;//Пока касается другой земли, игрок стоит
         }
     }
 

@@ -131,6 +131,8 @@ public class PlayerManager : MonoBehaviour
     }
     public void TakeDamage(int damage)//Метод для отнимания жизни игрока по врагу
     {
+        if (currentHealth <= 0)//Мёртвого игрока больше не ранят
+            return;
         currentHealth -= damage;//Жизни игрока меняются на величину урока монстра
         animPlayer.SetTrigger("Hurt");//Запускается анимация кулдауна игрока после получения урона
 
@@ -144,6 +146,7 @@ public class PlayerManager : MonoBehaviour
     {
         animPlayer.SetTrigger("Death");//Триггер запускает анимацию смерти игркоа
         this.enabled = false;//Отключаем возрожность игрока выполнять какие либо действия 
+        StopAllCoroutines();//Начатая атака тоже не наносит урон
         Destroy(GetComponent<Rigidbody2D>());//Отключаем твёрдое тело 
         GetComponent<Collider2D>().enabled = false;//Отключаем конструктор твёрдого тела
     }

@@ -47,7 +47,14 @@ public class GameTests
         Assert.True(scene.playerAnimator.GetBool("Grounded"));
         Frames(1);
         Assert.False(scene.playerAnimator.GetBool("Grounded"));
+        var next = new GameObject { tag = "Ground" };//the next ground, under the sensor too
+        next.transform.position = new Vector3(0, -1);
+        next.AddComponent<BoxCollider2D>();
+        Frames(1);
         scene.ground.transform.position = new Vector3(0, -10);
+        Frames(1);
+        Assert.True(IsGround.isGround);//still on the next one
+        next.transform.position = new Vector3(0, -10);
         Frames(1);
         Assert.False(IsGround.isGround);
     }
@@ -152,6 +159,24 @@ public class GameTests
         Assert.False(scene.player.GetComponent<Collider2D>().enabled);
         Frames(80, KeyCode.D);//hit once more while dead
         Assert.Equal(0, scene.player.transform.position.x);
+        Assert.Equal(0, scene.player.currentHealth);//a dead player is hurt no more
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void A_fighter_killed_before_its_blow_lands_does_not_land_it(bool playerFirst)
+    {
+        SendBanditAway();
+        scene.player.maxHealth = scene.enemy.maxHealth = 20;//one blow kills
+        Frames(1, KeyCode.D);//the player faces right
+        if (playerFirst) Frames(1, KeyCode.Mouse0);
+        scene.enemy.transform.position = new Vector3(1.5f, 0);
+        Frames(1);//the bandit starts its blow
+        if (!playerFirst) Frames(1, KeyCode.Mouse0);
+        Frames(30);
+        Assert.Equal(playerFirst, scene.enemy.animator.GetBool("IsDead"));
+        Assert.Equal(playerFirst ? 20 : 0, scene.player.currentHealth);
     }
 
     [Fact]

@@ -7,7 +7,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-        public void StartCoroutine(IEnumerator routine) => PlayerLoop.Run(routine);
+        public void StartCoroutine(IEnumerator routine) => PlayerLoop.Run(this, routine);
+        public void StopAllCoroutines() => PlayerLoop.routines.RemoveAll(r => r.owner == this);
         public static void print(object message) => Console.WriteLine(message);
     }
 
@@ -20,7 +21,7 @@ namespace UnityEngine
     public static class PlayerLoop//the host calls NewScene, builds its objects, then Step once a frame
     {
         internal static readonly List<GameObject> scene = new List<GameObject>();
-        private static readonly List<(IEnumerator routine, float resumeAt)> routines = new List<(IEnumerator, float)>();
+        internal static readonly List<(MonoBehaviour owner, IEnumerator routine, float resumeAt)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
         private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         public static void NewScene()
@@ -45,9 +46,8 @@ namespace UnityEngine
             foreach (MonoBehaviour script in Scripts()) Send(script, "FixedUpdate");
             Triggers();
             foreach (MonoBehaviour script in Scripts()) Send(script, "Update");
-            var due = routines.FindAll(r => r.resumeAt <= Time.time);
-            routines.RemoveAll(due.Contains);
-            due.ForEach(r => Run(r.routine));
+            foreach (var due in routines.FindAll(r => r.resumeAt <= Time.time))
+                if (routines.Remove(due)) Run(due.owner, due.routine);//not if stopped by one resumed before it
             Input.NextFrame();
         }
 
@@ -56,9 +56,9 @@ namespace UnityEngine
             target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, args);
         }
 
-        internal static void Run(IEnumerator routine)//runs up to the next yield
+        internal static void Run(MonoBehaviour owner, IEnumerator routine)//runs up to the next yield
         {
-            if (routine.MoveNext()) routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+            if (routine.MoveNext()) routines.Add((owner, routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
         }
 
         private static List<MonoBehaviour> Scripts() =>//the enabled ones
