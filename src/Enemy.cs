@@ -62,7 +62,7 @@ public class Enemy : MonoBehaviour
             }else if(distanceToPlayer <= 1.9f)//Если расстояние меньше чем 1.9, то запускается анимация стояния 
             {
                 animator.SetInteger("Movement", 1);
-                StartCoroutine(FollowPlayer());//И запускается анимация атаки монстра по игроку
+                StartCoroutine(AttackPlayer());//И запускается анимация атаки монстра по игроку
             }
         }
         else
@@ -71,7 +71,7 @@ public class Enemy : MonoBehaviour
         }
     }
 
-    IEnumerator FollowPlayer()//Метод в сопрограмме, отвечающий за атаку монстра игрока
+    IEnumerator AttackPlayer()//Метод в сопрограмме, отвечающий за атаку монстра игрока
     {
         if (isAttacking==false)//Если атака монстра ложна, то запускаем блок кода
         {
