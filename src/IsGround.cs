@@ -20,7 +20,7 @@ public class IsGround: MonoBehaviour
         {
             groundCount++;
             isGround = true;
-            StartCoroutine(wait());
+            StartCoroutine(FlashGrounded());
         }
         
     }
@@ -33,7 +33,7 @@ public class IsGround: MonoBehaviour
         }
     }
 
-    private IEnumerator wait()
+    private IEnumerator FlashGrounded()
     {
         anim.SetBool("Grounded", true);
         yield return new WaitForSeconds(0.010f);
